@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -9,9 +8,10 @@ public class ProgramTests
     [Fact]
     public void MainInstallsTheEmbeddedInstallerAndSaysSo()
     {
-        string temp = Path.GetTempPath();
-        File.Delete(Path.Combine(temp, "setup.exe"));
-        File.Delete(Path.Combine(temp, "setup.log"));
+        string setupExe = Path.Combine(Path.GetTempPath(), "setup.exe");
+        string setupLog = Path.Combine(Path.GetTempPath(), "setup.log");
+        File.Delete(setupExe);
+        File.Delete(setupLog);
         string caption = null;
         var timer = new Timer { Interval = 200 };
         timer.Tick += (sender, e) =>
@@ -26,7 +26,7 @@ public class ProgramTests
         Assembly.Load("Program").EntryPoint.Invoke(null, new object[] { new string[0] });
 
         Assert.Equal("Installation Complete", caption);
-        Assert.True(File.Exists(Path.Combine(temp, "setup.exe")));
-        Assert.Contains("/passive", File.ReadAllText(Path.Combine(temp, "setup.log")));
+        Assert.True(File.Exists(setupExe));
+        Assert.Contains("/passive", File.ReadAllText(setupLog));
     }
 }
