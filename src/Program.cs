@@ -72,18 +72,24 @@ namespace TradosTerminology
 
                 using (var exeProcess = Process.Start(startInfo))
                 {
-                    // Blocks so the success message appears only after the installer exits.
+                    // Blocks so the success message appears only after the installer exits, and only when it succeeded.
                     exeProcess.WaitForExit();
+                    if (exeProcess.ExitCode != 0)
+                        throw new Exception("The installer exited with code " + exeProcess.ExitCode + ".");
                 }
 
                 System.Windows.Forms.MessageBox.Show("Trados Terminology File support installed successfully.\n\nPlease restart Fluency Now.", "Installation Complete", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
-                // The elevation case is matched by message text, and only it shows a message.
+                // The elevation case is matched by message text; any other failure is shown as it is.
                 if (ex.Message.Contains("The requested operation requires elevation"))
                 {
                     System.Windows.Forms.MessageBox.Show("Please run as administrator:\n\n(right-click on the file and choose 'Run as administrator')", "Run As Administrator Required", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                }
+                else
+                {
+                    System.Windows.Forms.MessageBox.Show("Installation failed:\n\n" + ex.Message, "Installation Failed", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
             }
         }
