@@ -37,11 +37,11 @@ namespace TradosTerminology
             }
         }
 
-        private void SaveOutFile(string assemblyName)
+        private void SaveOutFile(string resourceName)
         {
             // Dots become path separators so GetFileName keeps only the part after ".Content.",
             // e.g. "A.Content.setup.exe" gives "setup.exe".
-            string filename = Path.GetFileName(assemblyName.Replace(".Content.", "\\Content\\"));
+            string filename = Path.GetFileName(resourceName.Replace(".Content.", "\\Content\\"));
             string destination = Path.Combine(_directory, filename);
 
             try
@@ -49,7 +49,7 @@ namespace TradosTerminology
                 // FileMode.Create overwrites an earlier copy in the temp folder.
                 using (var stream = new FileStream(destination, FileMode.Create))
                 {
-                    using (var assemblyStream = _assembly.GetManifestResourceStream(assemblyName))
+                    using (var assemblyStream = _assembly.GetManifestResourceStream(resourceName))
                     {
                         var length = assemblyStream.Length;
                         var buffer = new byte[length];
